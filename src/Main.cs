@@ -20,8 +20,9 @@ namespace BaiduPanTransfer
         public main()
         {
             InitializeComponent();
-            // The background worker writes to the text boxes, progress bar and status labels
-            // directly from its own thread, so the cross-thread check is turned off.
+            // The background worker sets the progress bar and status labels directly from its own
+            // thread, so the cross-thread check is turned off; its text box writes go through
+            // AppendText on the form's thread.
             Control.CheckForIllegalCrossThreadCalls = false;
             backgroundWorker_Transfer.WorkerReportsProgress = true;
             backgroundWorker_Transfer.WorkerSupportsCancellation = true;
@@ -82,6 +83,15 @@ namespace BaiduPanTransfer
         }
 
         /// <summary>
+        /// Appends text to a box on the form's thread: under Mono a worker's direct AppendText hangs
+        /// once the box must scroll.
+        /// </summary>
+        private void AppendText(TextBox box, string text)
+        {
+            Invoke(new Action(() => box.AppendText(text)));
+        }
+
+        /// <summary>
         /// Runs on the worker thread. It reads every share page first, then transfers. Stop is only
         /// seen once per page or item, so the current request still finishes.
         /// </summary>
@@ -96,7 +106,7 @@ namespace BaiduPanTransfer
             // The share list is read 20 records per page. For example, 45 files gives ceil(45/20)
             // = 3 pages, starting at 0, 20 and 40.
             double page = Math.Ceiling(Convert.ToDouble(file_num) / 20);
-            TransferLog_textbox.AppendText("****共 " + page + " 页.\r\n");
+            AppendText(TransferLog_textbox, "****共 " + page + " 页.\r\n");
             // Group 1 stops before the closing brace that comes just before "();", so that brace
             // is added back after the match.
             Regex re = new Regex(@"window.yunData = (.*)}();");
@@ -126,7 +136,7 @@ namespace BaiduPanTransfer
                     JObject jsonObject = JObject.Parse(ss.Trim());
                     var com = (jsonObject["feedata"]["records"]).ToString();
                     var com1 = JArray.Parse(com);
-                    TransferLog_textbox.AppendText("正在抓取第 " + (i + 1) + " 页。\r\n");
+                    AppendText(TransferLog_textbox, "正在抓取第 " + (i + 1) + " 页。\r\n");
                     for (int j = 0; j < com1.Count; j++)
                     {
                         // Only the first entry of each share's filelist is used. Its path is
@@ -137,7 +147,7 @@ namespace BaiduPanTransfer
                         // Each shareid is written as one line ending in "\r\n". The line count of
                         // this box is later used as the item count, so it must stay in step with
                         // datas.
-                        Data_textbox.AppendText(com1[j]["shareid"].ToString() + "\r\n");
+                        AppendText(Data_textbox, com1[j]["shareid"].ToString() + "\r\n");
                     }
 
                 }
@@ -151,7 +161,7 @@ namespace BaiduPanTransfer
                 {
                     // The trailing "\r\n" leaves an empty last line, hence Lines.Length - 1 as the
                     // number of shares read.
-                    TransferLog_textbox.AppendText("****抓取完毕，UK共 " + file_num + " 个文件，" +
+                    AppendText(TransferLog_textbox, "****抓取完毕，UK共 " + file_num + " 个文件，" +
                         "实际抓取 " + (Data_textbox.Lines.Length - 1) + " 个文件。\r\n" + "****现在开始转存。\r\n");
                 }
                 if (backgroundWorker_Transfer.CancellationPending == true)
@@ -163,7 +173,7 @@ namespace BaiduPanTransfer
             
             do_Transfer();
             string endtime = functions.GetTimeStamp();
-            TransferLog_textbox.AppendText("****转存已完成，用时 " + Math.Round(((double.Parse(endtime) - double.Parse(starttime)) / 60), 2) + " 分钟。\r\n");
+            AppendText(TransferLog_textbox, "****转存已完成，用时 " + Math.Round(((double.Parse(endtime) - double.Parse(starttime)) / 60), 2) + " 分钟。\r\n");
 
         }
         /// <summary>
@@ -175,32 +185,32 @@ namespace BaiduPanTransfer
 
             if (auto_Radio.Checked)
             {
-                for (int i = 0; i < Data_textbox.Lines.Length - 2; i++)
+                for (int i = 0; i < Data_textbox.Lines.Length - 1; i++)
                 {
                     string result = functions.Transfer(public_variable.uk, datas[i].shareid, datas[i].filepath, 
                         public_variable.savepath, public_variable.bdstoken, public_variable.cookies);
                     try
                     {
                         JObject jsonObject = JObject.Parse(result.Trim());
-                        TransferLog_textbox.AppendText("[" + functions.GeterrDetail(jsonObject["errno"].ToString()) + "]>>>" + datas[i].filename + "\r\n");
+                        AppendText(TransferLog_textbox, "[" + functions.GeterrDetail(jsonObject["errno"].ToString()) + "]>>>" + datas[i].filename + "\r\n");
                         // On errno -3 the share is tried again through Transfer_stable with the
                         // wap link, and the second result is logged separately.
                         if (jsonObject["errno"].ToString() == "-3")
                         {
                             result = functions.Transfer_stable("http://pan.baidu.com/wap/link?uk=" + public_variable.uk + "&shareid=" + datas[i].shareid, public_variable.savepath, public_variable.bdstoken, public_variable.cookies);
                             JObject jsonObject2 = JObject.Parse(result.Trim());
-                            TransferLog_textbox.AppendText("自动识别:[" + functions.GeterrDetail(jsonObject2["errno"].ToString()) + "]>>>" + datas[i].filename + "\r\n");
+                            AppendText(TransferLog_textbox, "自动识别:[" + functions.GeterrDetail(jsonObject2["errno"].ToString()) + "]>>>" + datas[i].filename + "\r\n");
                         }
                     }
                     catch
                     {
-                        TransferLog_textbox.AppendText("[**返回值错误]>>>" + datas[i].filename + "\r\n");
+                        AppendText(TransferLog_textbox, "[**返回值错误]>>>" + datas[i].filename + "\r\n");
                     }
                     // Maximum is set again on every item because the textbox line count is what
                     // defines it.
-                    TransferProgressbar_StripStatus.Maximum = Data_textbox.Lines.Length - 2;
+                    TransferProgressbar_StripStatus.Maximum = Data_textbox.Lines.Length - 1;
                     TransferProgressbar_StripStatus.Value = i;
-                    Filenum_StripStatus.Text = "进度:" + i.ToString() + "/" + (Data_textbox.Lines.Length - 2).ToString();
+                    Filenum_StripStatus.Text = "进度:" + i.ToString() + "/" + (Data_textbox.Lines.Length - 1).ToString();
                     if (backgroundWorker_Transfer.CancellationPending == true)
                     {
                         return;
@@ -213,7 +223,7 @@ namespace BaiduPanTransfer
             if (rutine_Radio.Checked)
             {
 
-                for (int i = 0; i < Data_textbox.Lines.Length - 2; i++)
+                for (int i = 0; i < Data_textbox.Lines.Length - 1; i++)
                 {
                     string result = functions.Transfer_stable("http://pan.baidu.com/share/link?uk=" + public_variable.uk + 
                         "&shareid=" + datas[i].shareid, public_variable.savepath, public_variable.bdstoken, public_variable.cookies);
@@ -222,11 +232,11 @@ namespace BaiduPanTransfer
                     try
                     {
                         JObject jsonObject = JObject.Parse(result.Trim());
-                        TransferLog_textbox.AppendText("[" + functions.GeterrDetail(jsonObject["errno"].ToString()) + "]>>>" + datas[i].filename + "\r\n");
+                        AppendText(TransferLog_textbox, "[" + functions.GeterrDetail(jsonObject["errno"].ToString()) + "]>>>" + datas[i].filename + "\r\n");
                     }
                     catch
                     {
-                        TransferLog_textbox.AppendText("[**返回值错误]>>>" + datas[i].filename + "\r\n");
+                        AppendText(TransferLog_textbox, "[**返回值错误]>>>" + datas[i].filename + "\r\n");
 
                     }
                     if (backgroundWorker_Transfer.CancellationPending == true)
@@ -236,9 +246,9 @@ namespace BaiduPanTransfer
                     // In this mode the pause point comes before the progress update, so the
                     // progress display lags by one item while paused.
                     manualReset.WaitOne();
-                    TransferProgressbar_StripStatus.Maximum = Data_textbox.Lines.Length - 2;
+                    TransferProgressbar_StripStatus.Maximum = Data_textbox.Lines.Length - 1;
                     TransferProgressbar_StripStatus.Value = i;
-                    Filenum_StripStatus.Text = "进度:" + i.ToString() + "/" + (Data_textbox.Lines.Length - 2).ToString();
+                    Filenum_StripStatus.Text = "进度:" + i.ToString() + "/" + (Data_textbox.Lines.Length - 1).ToString();
 
                 }
 
