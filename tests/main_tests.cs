@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -41,14 +42,36 @@ public class main_tests : IDisposable
 
     JObject Account => (JObject)pan.data["accounts"]["stub-session-0001"];
 
+    /// <summary>
+    /// Mono's WinForms marshals posted work to the first thread that made a control, so every form
+    /// of the run lives on this one thread, as the program's own does.
+    /// </summary>
+    static readonly BlockingCollection<Action> ui = StartUi();
+
+    static BlockingCollection<Action> StartUi()
+    {
+        BlockingCollection<Action> queue = new BlockingCollection<Action>();
+        Thread thread = new Thread(() =>
+        {
+            foreach (Action action in queue.GetConsumingEnumerable())
+            {
+                action();
+            }
+        }) { IsBackground = true };
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        return queue;
+    }
+
     void Run(Action<main> body)
     {
         Exception error = null;
-        Thread ui = new Thread(() =>
+        ManualResetEventSlim done = new ManualResetEventSlim();
+        ui.Add(() =>
         {
+            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
             try
             {
-                System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
                 closer.Tick += (s, e) =>
                 {
                     foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
@@ -63,16 +86,15 @@ public class main_tests : IDisposable
                     form.Show();
                     body(form);
                 }
-                closer.Dispose();
             }
             catch (Exception e)
             {
                 error = e;
             }
+            closer.Dispose();
+            done.Set();
         });
-        ui.SetApartmentState(ApartmentState.STA);
-        ui.Start();
-        ui.Join();
+        Assert.True(done.Wait(TimeSpan.FromMinutes(2)), "the form's thread hangs");
         if (error != null)
         {
             throw new Exception("on the form's thread", error);
@@ -89,15 +111,43 @@ public class main_tests : IDisposable
         return Get<TextBox>(form, "TransferLog_textbox").Text;
     }
 
+    static void Pump(double seconds)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        do
+        {
+            Application.DoEvents();
+            Thread.Sleep(20);
+        } while (watch.Elapsed.TotalSeconds < seconds);
+    }
+
     static void Until(Func<bool> done, int seconds = 60)
     {
         Stopwatch watch = Stopwatch.StartNew();
         while (!done())
         {
             Assert.True(watch.Elapsed.TotalSeconds < seconds, "timed out");
-            Application.DoEvents();
-            Thread.Sleep(20);
+            Pump(0);
         }
+    }
+
+    static int Count(string text, string part)
+    {
+        return text.Split(new[] { part }, StringSplitOptions.None).Length - 1;
+    }
+
+    /// <summary>Clicks 转存 for the UK and waits until the run has ended.</summary>
+    static void Transfer(main form, string uk = "2886139702")
+    {
+        int ended = Count(Log(form), "****所有操作已完成");
+        Get<TextBox>(form, "Uk_textbox").Text = uk;
+        Get<Button>(form, "Transfer_Btn").PerformClick();
+        Until(() => Count(Log(form), "****所有操作已完成") > ended);
+    }
+
+    string[] Saved()
+    {
+        return ((JObject)Account["files"]).Properties().Select(p => p.Name).Where(n => n.StartsWith("/transfer/")).ToArray();
     }
 
     [Fact]
@@ -164,5 +214,103 @@ public class main_tests : IDisposable
     {
         Run(form => Get<Button>(form, "HelpandAbout_btn").PerformClick());
         Assert.Equal(new[] { "help", "help" }, dialogs);
+    }
+
+    [Fact]
+    public void Auto_mode_transfers_every_share_of_two_pages_retrying_errno_3_by_the_wap_link()
+    {
+        Run(form =>
+        {
+            Transfer(form);
+            string log = Log(form);
+            Assert.Contains("****共 2 页.", log);
+            Assert.Contains("实际抓取 23 个文件", log);
+            Assert.Contains("[转存文件不存在]>>>第09讲.mp4\r\n自动识别:[转存成功]>>>第09讲.mp4\r\n", log);
+            Assert.Equal(23, Count(log, "[转存成功]>>>"));
+            Assert.Contains("****转存已完成，用时 ", log);
+            Assert.Equal("进度:22/23", Get<ToolStripStatusLabel>(form, "Filenum_StripStatus").Text);
+            Assert.Equal("转存", Get<Button>(form, "Transfer_Btn").Text);
+        });
+        Assert.Equal(23, Saved().Length);
+        Assert.Contains("/transfer/第09讲.mp4", Saved());
+        Assert.Contains("/transfer/第23讲.mp4", Saved());
+        Assert.Contains("/transfer/讲义.pdf", Saved());
+    }
+
+    [Fact]
+    public void Routine_mode_transfers_each_share_whole_and_again_finds_the_files_there()
+    {
+        Run(form =>
+        {
+            Get<RadioButton>(form, "rutine_Radio").Checked = true;
+            Transfer(form);
+            Assert.Equal(23, Count(Log(form), "[转存成功]>>>"));
+            Transfer(form);
+            Assert.Contains("[文件已存在]>>>第01讲.mp4\r\n", Log(form));
+            Assert.Equal(23, Count(Log(form), "[文件已存在]>>>"));
+        });
+        Assert.Equal(25, Saved().Length);
+        Assert.Contains("/transfer/习题.zip", Saved());
+        Assert.Contains("/transfer/答案.txt", Saved());
+    }
+
+    [Fact]
+    public void Pause_holds_the_run_and_continue_finishes_it()
+    {
+        Run(form =>
+        {
+            Button pause = Get<Button>(form, "Pause_Btn");
+            Get<TextBox>(form, "Uk_textbox").Text = "2886139702";
+            Get<Button>(form, "Transfer_Btn").PerformClick();
+            Until(() => Log(form).Contains("正在抓取第 1 页"));
+            pause.PerformClick();
+            Assert.Equal("继续", pause.Text);
+            string held = Log(form);
+            Pump(2.5);
+            Assert.Equal(held, Log(form));
+            pause.PerformClick();
+            Assert.Equal("暂停", pause.Text);
+            Until(() => Log(form).Contains("****所有操作已完成"));
+            Assert.Equal(23, Count(Log(form), "[转存成功]>>>"));
+        });
+    }
+
+    [Fact]
+    public void Stop_ends_a_running_or_paused_run()
+    {
+        Run(form =>
+        {
+            Button transfer = Get<Button>(form, "Transfer_Btn"), pause = Get<Button>(form, "Pause_Btn");
+            Get<TextBox>(form, "Uk_textbox").Text = "2886139702";
+            foreach (bool paused in new[] { false, true })
+            {
+                int runs = Count(Log(form), "正在抓取第 1 页");
+                transfer.PerformClick();
+                Until(() => Count(Log(form), "正在抓取第 1 页") > runs);
+                if (paused)
+                {
+                    pause.PerformClick();
+                }
+                transfer.PerformClick();
+                Assert.Equal("转存", transfer.Text);
+                Assert.Equal("暂停", pause.Text);
+                Assert.False(pause.Enabled);
+                Until(() => Count(Log(form), "****所有操作已完成") > runs);
+            }
+            Assert.DoesNotContain("]>>>", Log(form));
+        });
+        Assert.Empty(Saved());
+    }
+
+    [Fact]
+    public void An_unknown_uk_crawls_nothing()
+    {
+        Run(form =>
+        {
+            Transfer(form, "1234567");
+            Assert.Contains("****共 0 页.", Log(form));
+            Assert.Equal("", Get<TextBox>(form, "Data_textbox").Text);
+            Assert.DoesNotContain("]>>>", Log(form));
+        });
     }
 }
