@@ -165,10 +165,6 @@ namespace stubs
                 }
                 copies[target] = file["size"];
             }
-            if (copies.Count == 0)
-            {
-                return Errno(2);
-            }
             if (Used(account) + Size(copies) > (long)account["total"])
             {
                 return Errno(-10);
