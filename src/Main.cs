@@ -109,7 +109,7 @@ namespace BaiduPanTransfer
             AppendText(TransferLog_textbox, "****共 " + page + " 页.\r\n");
             // Group 1 stops before the closing brace that comes just before "();", so that brace
             // is added back after the match.
-            Regex re = new Regex(@"window.yunData = (.*)}();");
+            Regex re = new Regex(@"window.yunData = (.*)}\(\);");
             for (int i = 0; i < page; i++)
             {
                 HttpHelper http = new HttpHelper();

@@ -93,7 +93,7 @@ namespace BaiduPanTransfer
         public static string Transfer_stable(string url, string savepath, string bdstoken, string cookies)
         {
             string html = Request(url, cookies);
-            Match match = Regex.Match(html, "window.yunData = (.*);");
+            Match match = Regex.Match(html, @"window.yunData = (.*)\(\);");
             if (!match.Success)
             {
                 return html;

@@ -218,7 +218,7 @@ namespace stubs
 
         static string Page(JObject yunData)
         {
-            return "<html><script>\nwindow.yunData = " + Json(yunData) + ";\n</script></html>";
+            return "<html><script>\nwindow.yunData = " + Json(yunData) + "();\n</script></html>";
         }
     }
 }
