@@ -20,9 +20,8 @@ namespace BaiduPanTransfer
         public main()
         {
             InitializeComponent();
-            // The background worker sets the progress bar and status labels directly from its own
-            // thread, so the cross-thread check is turned off; its text box writes go through
-            // AppendText on the form's thread.
+            // The background worker reaches the controls only on the form's thread, through
+            // AppendText and OnForm.
             Control.CheckForIllegalCrossThreadCalls = false;
             backgroundWorker_Transfer.WorkerReportsProgress = true;
             backgroundWorker_Transfer.WorkerSupportsCancellation = true;
@@ -92,17 +91,25 @@ namespace BaiduPanTransfer
         }
 
         /// <summary>
+        /// Runs get on the form's thread and returns its result, for the worker's other control use.
+        /// </summary>
+        private T OnForm<T>(Func<T> get)
+        {
+            return (T)Invoke(get);
+        }
+
+        /// <summary>
         /// Runs on the worker thread. It reads every share page first, then transfers. Stop is only
         /// seen once per page or item, so the current request still finishes.
         /// </summary>
         private void GetData()
         {
             string starttime = functions.GetTimeStamp();
-            public_variable.uk = Uk_textbox.Text.Trim();
-            public_variable.savepath = SavePath_textBox.Text.Trim();
+            public_variable.uk = OnForm(() => Uk_textbox.Text.Trim());
+            public_variable.savepath = OnForm(() => SavePath_textBox.Text.Trim());
             string file_num = functions.GetFileNum(public_variable.uk);
-            string file_num_start = FileNumStart_textbox.Text;
-            string file_num_end = FileNumEnd_textbox.Text;
+            string file_num_start = OnForm(() => FileNumStart_textbox.Text);
+            string file_num_end = OnForm(() => FileNumEnd_textbox.Text);
             // The share list is read 20 records per page. For example, 45 files gives ceil(45/20)
             // = 3 pages, starting at 0, 20 and 40.
             double page = Math.Ceiling(Convert.ToDouble(file_num) / 20);
@@ -162,7 +169,7 @@ namespace BaiduPanTransfer
                     // The trailing "\r\n" leaves an empty last line, hence Lines.Length - 1 as the
                     // number of shares read.
                     AppendText(TransferLog_textbox, "****抓取完毕，UK共 " + file_num + " 个文件，" +
-                        "实际抓取 " + (Data_textbox.Lines.Length - 1) + " 个文件。\r\n" + "****现在开始转存。\r\n");
+                        "实际抓取 " + (OnForm(() => Data_textbox.Lines.Length) - 1) + " 个文件。\r\n" + "****现在开始转存。\r\n");
                 }
                 if (backgroundWorker_Transfer.CancellationPending == true)
                 {
@@ -183,9 +190,9 @@ namespace BaiduPanTransfer
         private void do_Transfer()
         {
 
-            if (auto_Radio.Checked)
+            if (OnForm(() => auto_Radio.Checked))
             {
-                for (int i = 0; i < Data_textbox.Lines.Length - 1; i++)
+                for (int i = 0; i < OnForm(() => Data_textbox.Lines.Length) - 1; i++)
                 {
                     string result = functions.Transfer(public_variable.uk, datas[i].shareid, datas[i].filepath, 
                         public_variable.savepath, public_variable.bdstoken, public_variable.cookies);
@@ -208,9 +215,12 @@ namespace BaiduPanTransfer
                     }
                     // Maximum is set again on every item because the textbox line count is what
                     // defines it.
-                    TransferProgressbar_StripStatus.Maximum = Data_textbox.Lines.Length - 1;
-                    TransferProgressbar_StripStatus.Value = i;
-                    Filenum_StripStatus.Text = "进度:" + i.ToString() + "/" + (Data_textbox.Lines.Length - 1).ToString();
+                    Invoke(new Action(() =>
+                    {
+                        TransferProgressbar_StripStatus.Maximum = Data_textbox.Lines.Length - 1;
+                        TransferProgressbar_StripStatus.Value = i;
+                        Filenum_StripStatus.Text = "进度:" + i.ToString() + "/" + (Data_textbox.Lines.Length - 1).ToString();
+                    }));
                     if (backgroundWorker_Transfer.CancellationPending == true)
                     {
                         return;
@@ -220,10 +230,10 @@ namespace BaiduPanTransfer
                     manualReset.WaitOne();
                 }
             }
-            if (rutine_Radio.Checked)
+            if (OnForm(() => rutine_Radio.Checked))
             {
 
-                for (int i = 0; i < Data_textbox.Lines.Length - 1; i++)
+                for (int i = 0; i < OnForm(() => Data_textbox.Lines.Length) - 1; i++)
                 {
                     string result = functions.Transfer_stable("http://pan.baidu.com/share/link?uk=" + public_variable.uk + 
                         "&shareid=" + datas[i].shareid, public_variable.savepath, public_variable.bdstoken, public_variable.cookies);
@@ -246,9 +256,12 @@ namespace BaiduPanTransfer
                     // In this mode the pause point comes before the progress update, so the
                     // progress display lags by one item while paused.
                     manualReset.WaitOne();
-                    TransferProgressbar_StripStatus.Maximum = Data_textbox.Lines.Length - 1;
-                    TransferProgressbar_StripStatus.Value = i;
-                    Filenum_StripStatus.Text = "进度:" + i.ToString() + "/" + (Data_textbox.Lines.Length - 1).ToString();
+                    Invoke(new Action(() =>
+                    {
+                        TransferProgressbar_StripStatus.Maximum = Data_textbox.Lines.Length - 1;
+                        TransferProgressbar_StripStatus.Value = i;
+                        Filenum_StripStatus.Text = "进度:" + i.ToString() + "/" + (Data_textbox.Lines.Length - 1).ToString();
+                    }));
 
                 }
 

@@ -83,6 +83,8 @@ public class main_tests : IDisposable
                 closer.Start();
                 using (main form = new main())
                 {
+                    // Turned off by main's constructor; on here, a control touched from the worker throws.
+                    Control.CheckForIllegalCrossThreadCalls = true;
                     form.Show();
                     body(form);
                 }
